@@ -33,8 +33,13 @@ namespace ObneRex
         //--- CTOR ---
 	    public Dock_Zoom_Palette()
 	    {
-            DZP_all = new Dock_Zoom_Control();//Zoom-Panel gesamt initialisieren
-            DZP_usr = new Dock_Zoom_Control();//Zoom-Panel usr initialisieren
+            // AutoCAD makes one instance per drawing; the panels belong to the one palette, so
+            // they are made only before it exists.
+            if (ps == null)
+            {
+                DZP_all = new Dock_Zoom_Control();//Zoom-Panel gesamt initialisieren
+                DZP_usr = new Dock_Zoom_Control();//Zoom-Panel usr initialisieren
+            }
             Dock_Zoom_Init(); //Palette erzeugen
 	    }
 	
