@@ -328,6 +328,9 @@ namespace ObneRex
             {
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;
+                // Clear alone would keep the old pictures' window handles; their bitmaps may still
+                // be shown in Zoom-Auswahl and stay.
+                foreach (Control Alt in DZP_all.FlowLayoutPanel.Controls.Cast<Control>().ToList()) Alt.Dispose();
                 DZP_all.FlowLayoutPanel.Controls.Clear();
                 //--- Umschaltung Panel Label
                 DZP_all.MPB_Zoompanelwahl.Text = "Panel Zoom-Auswahl";
@@ -368,7 +371,6 @@ namespace ObneRex
                         catch (System.Exception e)
                         {
                             tr1.Commit();
-                            tr.Commit();
                             System.Windows.Forms.MessageBox.Show(e.Message);
                         }
                         finally
@@ -435,15 +437,16 @@ namespace ObneRex
             {
                 List<String> Ztemp = ReadXRecords(dictName, xrecordName); //inhalt Listen_XRecord lesen und in List<String> speichern
                 //--- Zoombilder loeschen
+                foreach (Control Alt in DZP_usr.FlowLayoutPanel.Controls.Cast<Control>().ToList()) Alt.Dispose();
                 DZP_usr.FlowLayoutPanel.Controls.Clear();
                 //--- close_OK aus XRecord-Liste - diese Zoomist marker wird im REFERENZ-Panel angelegt.
                 foreach (String v in Ztemp)
                 {
                     // Matching is by control Name against the thumbnails in the Zoom-Gesamt panel,
                     // so Dock_Zoom_Init must have filled DZP_all before this runs. A stored name
-                    // with no matching picture makes ctrl[0] throw, and the empty catch below ends
-                    // the loop at that point.
+                    // with no matching picture, such as a renamed view, is passed over.
                     Control[] ctrl = DZP_all.FlowLayoutPanel.Controls.Find(v, false); //sich selber nicht finden.
+                    if (ctrl.Length == 0) continue;
                     PictureBox PPic = (PictureBox)ctrl[0];
                     // The copy reuses the bitmap already loaded for the Zoom-Gesamt panel instead
                     // of reading the view table again.
@@ -532,7 +535,9 @@ namespace ObneRex
                 {
                     using (Transaction tr1 = tr_source.TransactionManager.StartTransaction())
                     {
-                        vtr_Target = (ViewTableRecord)tr1.GetObject(ViewTable_source[Zoom_Name], OpenMode.ForRead);
+                        // The settings are copied while the source record is open: it is closed
+                        // when tr_source ends.
+                        vtr_Target = Viewswitch(vtr_Target, (ViewTableRecord)tr1.GetObject(ViewTable_source[Zoom_Name], OpenMode.ForRead));
                         tr1.Commit();
                     }
                 }
@@ -826,36 +831,38 @@ namespace ObneRex
             //--- aktuelle gesetzte Zooms aus  Stringliste einlesen (bereits gesetzte Haekchen (check)
             List<String> Inhaltsliste = ReadXRecords(dictName, xrecordName); //inhalt Listen_XRecord lesen und in List<String> speichern
             ZoomUsr.Zoom.Items.Clear();
+            int i = 0;
             //--- aktuelle Zeichnung aktivieren        
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 VTable_1 = (ViewTable)tr.GetObject(db.ViewTableId, OpenMode.ForRead);
+                //--- Liste der aktuell verfuegbaren Views in aktuelle Zeichnung holen.
+                // The table stays open in tr, and each tr1 is nested in it, so the records stay
+                // readable until tr ends.
+                foreach (ObjectId id in VTable_1)
+                {
+                    Transaction tr1 = db.TransactionManager.StartTransaction();
+                    try
+                    {
+                        vtr = (ViewTableRecord)tr1.GetObject(id, OpenMode.ForRead);
+                        ZoomUsr.Zoom.Items.Add(vtr.Name); //Zoomliste fuellen    
+                        tr1.Commit();
+                    }
+                    finally
+                    {
+                        tr1.Dispose();
+                    }
+                    //--- Häkchen setzen Element wurde schon mal gespeichert
+                    if (Inhaltsliste.Contains(vtr.Name))
+                    {
+                        // The index i matches the item just added, because items are appended in the
+                        // same loop order.
+                        ZoomUsr.Zoom.SetItemChecked(i, true);
+                    }
+                    i++; //Index+1
+                }//foreach
                 tr.Commit();
             }//using transaction tr
-            //--- Liste der aktuell verfuegbaren Views in aktuelle Zeichnung holen.
-            int i = 0;
-            foreach (ObjectId id in VTable_1)
-            {
-                Transaction tr1 = db.TransactionManager.StartTransaction();
-                try
-                {
-                    vtr = (ViewTableRecord)tr1.GetObject(id, OpenMode.ForRead);
-                    ZoomUsr.Zoom.Items.Add(vtr.Name); //Zoomliste fuellen    
-                    tr1.Commit();
-                }
-                finally
-                {
-                    tr1.Dispose();
-                }
-                //--- Häkchen setzen Element wurde schon mal gespeichert
-                if (Inhaltsliste.Contains(vtr.Name))
-                {
-                    // The index i matches the item just added, because items are appended in the
-                    // same loop order.
-                    ZoomUsr.Zoom.SetItemChecked(i, true);
-                }
-                i++; //Index+1
-            }//foreach
 
             //--- gespeicherte Views laden
             //--- ZoomtestListe in Zoomliste checked - Zomm wird in Panel Umschalt Auswahl      
@@ -1012,7 +1019,9 @@ namespace ObneRex
             DBDictionary dict;
             DbDictionaryEnumerator de;
             // A document lock is taken because palette events run outside a command context.
+            // The outer transaction keeps what the nested ones open readable until the end.
             using (DocumentLock docloc = doc.LockDocument())
+            using (Transaction tr = db.TransactionManager.StartTransaction())
             {
                 //--- Zoomliste aus dem Dictionary der aktuellen Zeichnung entnehmen ---
                 using (Transaction trans1 = db.TransactionManager.StartTransaction())
@@ -1061,6 +1070,7 @@ namespace ObneRex
                         System.Windows.Forms.MessageBox.Show("ZoomDirectory kann nicht gelesen werden!\n" + e.Message);
                     }
                 }//conatis
+                tr.Commit();
             }//using
             return Zoomliste;
         }
@@ -1118,14 +1128,13 @@ namespace ObneRex
                 Zoom_Thumbnail(Zoom_Name);
                 //---
                 Dock_Zoom_Init();
+                // This hint depends only on which panel the mouse last entered.
+                if (Panel_Aktiv == "Zoom-Auswahl") System.Windows.Forms.MessageBox.Show("Der Zoom wurde gespeichert\nund ist im Panel \"Zoom-Gesamt\" sichtbar!");
             }//cvport
             else
             {
                 System.Windows.Forms.MessageBox.Show("Zoomspeichern ist nur im Modellbereich möglich!\nBitte in einen Modellbereich wechseln!", "Hinweis");
             }
-            // This hint depends only on which panel the mouse last entered. It is shown after
-            // either branch above.
-            if (Panel_Aktiv == "Zoom-Auswahl") System.Windows.Forms.MessageBox.Show("Der Zoom wurde gespeichert\nund ist im Panel \"Zoom-Gesamt\" sichtbar!");
         }//ende Zoom_Add
         
         //------------------------------------------------------------------
@@ -1286,8 +1295,7 @@ namespace ObneRex
                             }
                             tr.Commit();
                         }
-
-                        if (!viewTable.Has(Zoom_Name))
+                        else
                         //neuer Name noch nicht vorhanden
                         {
                             Transaction tr1 = tr.TransactionManager.StartTransaction();

@@ -177,7 +177,8 @@ namespace ObneRex.Tests
                 Assert.False(dialog.Visible);
                 //--- again: the name exists in the target now
                 Host.Run("OPEN Quelle.dwg");
-                View(Current, "Nord").Height = 99;
+                Host.Run("ZOOM 2");
+                Click(All.MPB_Zoom_Overwrite, Thumb("Nord"));
                 Click(All.MPB_Export, Thumb("Nord"));
                 dialog.Z_EXP_Listbox.SelectedItem = "Ziel.dwg";
             });

@@ -108,12 +108,15 @@ namespace ObneRex.Tests
             return stored.ToArray();
         }
 
+        //--- a copy of what the view holds: the record itself is closed when the transaction ends
         public static ViewTableRecord View(Document doc, string name)
         {
             using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
             {
                 ViewTable table = (ViewTable)tr.GetObject(doc.Database.ViewTableId, OpenMode.ForRead);
-                return table.Has(name) ? (ViewTableRecord)tr.GetObject(table[name], OpenMode.ForRead) : null;
+                if (!table.Has(name)) return null;
+                ViewTableRecord view = (ViewTableRecord)tr.GetObject(table[name], OpenMode.ForRead);
+                return new ViewTableRecord { Name = view.Name, Height = view.Height, Width = view.Width, Thumbnail = view.Thumbnail };
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for AutoCAD's .NET API (Autodesk.AutoCAD.DatabaseServices): AutoCAD is not rebuilt.
 // A drawing's database lives in memory: an ObjectId holds its object, transactions hand out the
-// live objects, and OpenMode is not enforced.
+// live objects, and OpenMode is not enforced. As in AutoCAD, what a transaction opened is closed
+// when the outermost transaction ends, and a closed object refuses to be read or written.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,27 +28,69 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class TransactionManager
     {
-        public Transaction StartTransaction() => new Transaction(this);
+        private readonly List<DBObject> opened = new List<DBObject>();
+        private int started;
+
+        public Transaction StartTransaction()
+        {
+            started++;
+            return new Transaction(this);
+        }
+
+        internal DBObject Open(DBObject obj)
+        {
+            obj.Closed = false;
+            opened.Add(obj);
+            return obj;
+        }
+
+        //--- a nested transaction hands its objects on to the one around it
+        internal void End()
+        {
+            if (--started > 0) return;
+            opened.ForEach(obj => obj.Closed = true);
+            opened.Clear();
+        }
     }
 
     public class Transaction : IDisposable
     {
+        private bool ended;
+
         internal Transaction(TransactionManager manager) => TransactionManager = manager;
 
         public TransactionManager TransactionManager { get; }
 
-        public DBObject GetObject(ObjectId id, OpenMode mode) => id.Object;
+        public DBObject GetObject(ObjectId id, OpenMode mode) => TransactionManager.Open(id.Object);
 
-        public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add) => TransactionManager.Open(obj);
 
-        public void Commit() { }
+        public void Commit()
+        {
+            if (ended) throw new InvalidOperationException("eNoActiveTransactions");
+            Dispose();
+        }
 
-        public void Dispose() { }
+        //--- ends the transaction; the stand-in keeps no undo, so an abort keeps what was changed
+        public void Dispose()
+        {
+            if (ended) return;
+            ended = true;
+            TransactionManager.End();
+        }
     }
 
     public abstract class DBObject
     {
-        public ResultBuffer XData { get; set; }
+        private ResultBuffer xData;
+        internal bool Closed;
+
+        internal void Check()
+        {
+            if (Closed) throw new InvalidOperationException("eNotOpenForRead");
+        }
+
+        public ResultBuffer XData { get { Check(); return xData; } set { Check(); xData = value; } }
     }
 
     //--- names match without regard to case, as in AutoCAD
@@ -55,7 +98,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private readonly List<ViewTableRecord> records = new List<ViewTableRecord>();
 
-        private ViewTableRecord Find(string name) => records.Find(r => string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase));
+        private ViewTableRecord Find(string name)
+        {
+            Check();
+            return records.Find(r => string.Equals(r.name, name, StringComparison.OrdinalIgnoreCase));
+        }
 
         public bool Has(string name) => Find(name) != null;
 
@@ -63,6 +110,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public ObjectId Add(ViewTableRecord record)
         {
+            Check();
             record.Table = this;
             records.Add(record);
             return new ObjectId(record);
@@ -70,7 +118,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal void Remove(ViewTableRecord record) => records.Remove(record);
 
-        public IEnumerator<ObjectId> GetEnumerator() => records.Select(r => new ObjectId(r)).ToList().GetEnumerator();
+        public IEnumerator<ObjectId> GetEnumerator() => records.ToList().Select(r => { Check(); return new ObjectId(r); }).GetEnumerator();
     }
 
     public class ViewTableRecord : DBObject
@@ -78,19 +126,33 @@ namespace Autodesk.AutoCAD.DatabaseServices
         //--- the view settings, kept by property name so that a view can be copied whole
         private Dictionary<string, object> settings = new Dictionary<string, object>();
         internal ViewTable Table;
+        internal string name;
+        private Bitmap thumbnail;
 
-        private T Get<T>([CallerMemberName] string name = null) => settings.TryGetValue(name, out object value) ? (T)value : default(T);
+        private T Get<T>([CallerMemberName] string name = null)
+        {
+            Check();
+            return settings.TryGetValue(name, out object value) ? (T)value : default(T);
+        }
 
-        private void Set(object value, [CallerMemberName] string name = null) => settings[name] = value;
+        private void Set(object value, [CallerMemberName] string name = null)
+        {
+            Check();
+            settings[name] = value;
+        }
 
         internal ViewTableRecord CopyView() => new ViewTableRecord { settings = new Dictionary<string, object>(settings) };
 
         internal void TakeView(ViewTableRecord record) => settings = new Dictionary<string, object>(record.settings);
 
-        public void Erase() => Table?.Remove(this);
+        public void Erase()
+        {
+            Check();
+            Table?.Remove(this);
+        }
 
-        public string Name { get; set; }
-        public Bitmap Thumbnail { get; set; }
+        public string Name { get { Check(); return name; } set { Check(); name = value; } }
+        public Bitmap Thumbnail { get { Check(); return thumbnail; } set { Check(); thumbnail = value; } }
         public object AmbientLightColor { get => Get<object>(); set => Set(value); }
         public double BackClipDistance { get => Get<double>(); set => Set(value); }
         public bool BackClipEnabled { get => Get<bool>(); set => Set(value); }
@@ -119,21 +181,34 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private readonly Dictionary<string, DBObject> entries = new Dictionary<string, DBObject>(StringComparer.OrdinalIgnoreCase);
 
-        public int Count => entries.Count;
+        public int Count { get { Check(); return entries.Count; } }
 
-        public bool Contains(string key) => entries.ContainsKey(key);
+        public bool Contains(string key)
+        {
+            Check();
+            return entries.ContainsKey(key);
+        }
 
         public ObjectId SetAt(string key, DBObject value)
         {
+            Check();
             entries[key] = value;
             return new ObjectId(value);
         }
 
-        public ObjectId GetAt(string key) => new ObjectId(entries[key]);
+        public ObjectId GetAt(string key)
+        {
+            Check();
+            return new ObjectId(entries[key]);
+        }
 
-        public void Remove(string key) => entries.Remove(key);
+        public void Remove(string key)
+        {
+            Check();
+            entries.Remove(key);
+        }
 
-        public DbDictionaryEnumerator GetEnumerator() => new DbDictionaryEnumerator(entries.Select(e => new KeyValuePair<string, ObjectId>(e.Key, new ObjectId(e.Value))).ToList());
+        public DbDictionaryEnumerator GetEnumerator() => new DbDictionaryEnumerator(entries.ToList().Select(e => { Check(); return new KeyValuePair<string, ObjectId>(e.Key, new ObjectId(e.Value)); }));
     }
 
     public class DbDictionaryEnumerator
@@ -149,7 +224,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class Xrecord : DBObject
     {
-        public ResultBuffer Data { get; set; }
+        private ResultBuffer data;
+
+        public ResultBuffer Data { get { Check(); return data; } set { Check(); data = value; } }
     }
 
     public class ResultBuffer
