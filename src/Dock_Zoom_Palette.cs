@@ -124,16 +124,16 @@ namespace ObneRex
 
             // This handler is attached only to context-menu items. Owner is the menu, and
             // SourceControl is the picture that was right-clicked.
-            ToolStripMenuItem Met = (ToolStripMenuItem)sender;
-            ContextMenuStrip Conmes = (ContextMenuStrip)Met.Owner;
+            ToolStripMenuItem Menuepunkt = (ToolStripMenuItem)sender;
+            ContextMenuStrip Kontextmenue = (ContextMenuStrip)Menuepunkt.Owner;
 
-            String Vnamea = Conmes.SourceControl.Name;
+            String Zoom_Name = Kontextmenue.SourceControl.Name;
 
             // The name under the right-click is kept as the rename source. Zoom_Rename looks the
             // record up by this old name.
-            Zoom_Name_Alt = Vnamea;
+            Zoom_Name_Alt = Zoom_Name;
 
-            ZoomNameDialog.ZNE_TextEditBox.Text = Vnamea;
+            ZoomNameDialog.ZNE_TextEditBox.Text = Zoom_Name;
             ZoomNameDialog.ZNE_Meldung.Text = "";
 
             if (!ZoomNameDialog.Visible)
@@ -475,11 +475,11 @@ namespace ObneRex
         private static void Z_Export_Dialog(Object sender, EventArgs e)
         {
             Show_ZoomExportDialog();
-            ToolStripMenuItem Met = (ToolStripMenuItem)sender;
-            ContextMenuStrip Conmes = (ContextMenuStrip)Met.Owner;
+            ToolStripMenuItem Menuepunkt = (ToolStripMenuItem)sender;
+            ContextMenuStrip Kontextmenue = (ContextMenuStrip)Menuepunkt.Owner;
             // The right-clicked picture's Name is the view name to export. It is buffered because
             // the export runs later from the dialog's button.
-            VTRec_Name_Puffer = Conmes.SourceControl.Name;
+            VTRec_Name_Puffer = Kontextmenue.SourceControl.Name;
             
             ZoomExportDialog.Z_EXP_Listbox.Items.Clear(); //Listbox im Dialog leeren!
             // Export needs at least one other open drawing to act as target.
@@ -648,22 +648,22 @@ namespace ObneRex
         //-------------------------------------------------------------------
         private static void Z_Activate(Object sender, EventArgs e)
         {
-            ToolStripMenuItem Met = (ToolStripMenuItem)sender;
-            ContextMenuStrip Conmes = (ContextMenuStrip)Met.Owner;
+            ToolStripMenuItem Menuepunkt = (ToolStripMenuItem)sender;
+            ContextMenuStrip Kontextmenue = (ContextMenuStrip)Menuepunkt.Owner;
 
-            String Vnamea = Conmes.SourceControl.Name;
+            String Zoom_Name = Kontextmenue.SourceControl.Name;
             //--- pruefen, ob im Modellbereich
             int Cvport = Convert.ToInt32(Application.GetSystemVariable("CVPORT"));
             // CVPORT is 1 when paper space itself is active. Values above 1 mean a model space
             // viewport, which is the only place where views are saved or restored here.
             if (Cvport > 1)
             {
-                ZoomtoViewport(Vnamea);
-                Zoom_Thumbnail(Vnamea);
+                ZoomtoViewport(Zoom_Name);
+                Zoom_Thumbnail(Zoom_Name);
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show(Conmes.SourceControl, "Zoom ist nur im \nModellbereich möglich!", "Info:", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show(Kontextmenue.SourceControl, "Zoom ist nur im \nModellbereich möglich!", "Info:", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
         }
         //------------------------------------------------------------------
@@ -693,7 +693,7 @@ namespace ObneRex
         /// Name and AccessibleName both carry the view name. Context-menu handlers read Name
         /// through SourceControl, and double-click reads AccessibleName.
         /// </summary>
-        private static PictureBox ZoomImage(string Zoom_Nam)
+        private static PictureBox ZoomImage(string Zoom_Name)
         {
             //+++ Bildgroesse ermitteln, bzw errechnen
             List<Int32> Bilder = Image_Size();
@@ -713,8 +713,8 @@ namespace ObneRex
                 Size = new Size(Bildfeld_Width, Bildfeld_Height),
                 SizeMode = PictureBoxSizeMode.StretchImage,
                 TabStop = false,
-                AccessibleName = Zoom_Nam,
-                Name = Zoom_Nam,
+                AccessibleName = Zoom_Name,
+                Name = Zoom_Name,
             };
             return Bildfeld;
         }
@@ -888,8 +888,8 @@ namespace ObneRex
                 if (ZoomUsr.Zoom.GetItemChecked(i))//Inhalt der Liste lesen, pruefen ob checked
                 {
                     //--- Zoomname im Zoomtablerecord suchen
-                    String dingsl = ZoomUsr.Zoom.GetItemText(obj); //name des vtrecord holen
-                    Inhaltsliste.Add(dingsl);
+                    String Zoom_Name = ZoomUsr.Zoom.GetItemText(obj); //name des vtrecord holen
+                    Inhaltsliste.Add(Zoom_Name);
                 }
             }//for
             String dictName = "ZOOM_PALETTE_DICT";
@@ -1153,18 +1153,18 @@ namespace ObneRex
                     {
                         ViewTable viewTable = (ViewTable)tr.GetObject(db.ViewTableId, OpenMode.ForRead);
 
-                        ToolStripMenuItem Met = (ToolStripMenuItem)sender;
-                        ContextMenuStrip Conmes = (ContextMenuStrip)Met.Owner;
+                        ToolStripMenuItem Menuepunkt = (ToolStripMenuItem)sender;
+                        ContextMenuStrip Kontextmenue = (ContextMenuStrip)Menuepunkt.Owner;
 
-                        String Vnamea = Conmes.SourceControl.Name;
+                        String Zoom_Name = Kontextmenue.SourceControl.Name;
 
                         // An unknown name leaves the drawing unchanged, and only the palette is
                         // rebuilt.
-                        if (viewTable.Has(Vnamea))
+                        if (viewTable.Has(Zoom_Name))
                         //loeschen
                         {
                             Transaction tr1 = tr.TransactionManager.StartTransaction();
-                            ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Vnamea], OpenMode.ForWrite);
+                            ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Zoom_Name], OpenMode.ForWrite);
                             try
                             {
                                 viewTableRecord1.Erase();
@@ -1211,10 +1211,10 @@ namespace ObneRex
                 //-- Pruefung Zoomspeichern nur im Modellbereich moeglich --
                 if (Cvport > 1)
                 {
-                    ToolStripMenuItem Met = (ToolStripMenuItem)sender;
-                    ContextMenuStrip Conmes = (ContextMenuStrip)Met.Owner;
+                    ToolStripMenuItem Menuepunkt = (ToolStripMenuItem)sender;
+                    ContextMenuStrip Kontextmenue = (ContextMenuStrip)Menuepunkt.Owner;
 
-                    String Vnamea = Conmes.SourceControl.Name;
+                    String Zoom_Name = Kontextmenue.SourceControl.Name;
                     //--- pruefen ob normaler Modellbereich oder Modellbereich im Viewport
                     Document doc = Application.DocumentManager.MdiActiveDocument;
                     Database db = doc.Database;
@@ -1225,12 +1225,12 @@ namespace ObneRex
                         {
                             ViewTable viewTable = (ViewTable)tr.GetObject(db.ViewTableId, OpenMode.ForWrite);
 
-                            if (viewTable.Has(Vnamea))
+                            if (viewTable.Has(Zoom_Name))
                             //Aenderungen nur für Eintraege aktiv!
                             {
                                 try
                                 {
-                                    ViewTableRecord vtr1 = (ViewTableRecord)tr.GetObject(viewTable[Vnamea], OpenMode.ForWrite);
+                                    ViewTableRecord vtr1 = (ViewTableRecord)tr.GetObject(viewTable[Zoom_Name], OpenMode.ForWrite);
                                     //--- Ansichtsparameter lesen   
                                     ViewTableRecord vtr2 = new ViewTableRecord();
                                     vtr2 = doc.Editor.GetCurrentView();
@@ -1253,7 +1253,7 @@ namespace ObneRex
                     }//ende docloc
                     // The viewer still shows the view just saved, so the captured thumbnail
                     // matches the new settings.
-                    Zoom_Thumbnail(Vnamea);
+                    Zoom_Thumbnail(Zoom_Name);
                     //---
                     Dock_Zoom_Init();
                 }
@@ -1389,7 +1389,7 @@ namespace ObneRex
 		//-----  Hilfsroutine
 		//-----   setzt den gespeicherten Zoom als aktuelle Ansicht
 		//------------------------------------------------------------------
-		private static void ZoomtoViewport(String Vnam)
+		private static void ZoomtoViewport(String Zoom_Name)
 		{
 			Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -1403,11 +1403,11 @@ namespace ObneRex
                     ViewTable viewTable = (ViewTable)tr.GetObject(db.ViewTableId, OpenMode.ForRead);
                     //--- ist der HauptZoom vorhanden?
 
-                    if (viewTable.Has(Vnam))
+                    if (viewTable.Has(Zoom_Name))
                     //Setzen Zoom aus ViewTable-View
                     {
                         Transaction tr1 = tr.TransactionManager.StartTransaction();
-                        ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Vnam], OpenMode.ForWrite);
+                        ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Zoom_Name], OpenMode.ForWrite);
                         try
                         {
                             // The stored view becomes the current view of the active viewport.
