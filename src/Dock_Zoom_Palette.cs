@@ -52,7 +52,7 @@ namespace ObneRex
             if (ZoomUsr == null)
             {
                 ZoomUsr = new ZoomListe();
-                ZoomUsr.Close_OK.Click += (e, s) =>
+                ZoomUsr.Close_OK.Click += (s, e) =>
                 {
                     Zoom_User_List_Save();
                     Zoom_User_Panel();
@@ -83,11 +83,11 @@ namespace ObneRex
             if (ZoomExportDialog == null)
             {
                 ZoomExportDialog = new Zoom_Export();
-                ZoomExportDialog.Z_EXP_Abbruch.Click += (e, s) =>
+                ZoomExportDialog.Z_EXP_Abbruch.Click += (s, e) =>
                 {
                     ZoomExportDialog.Hide();
                 };
-                ZoomExportDialog.Z_EXP_Export.Click += (e, s) =>
+                ZoomExportDialog.Z_EXP_Export.Click += (s, e) =>
                 {
                     Z_Export();
                 };
@@ -168,7 +168,7 @@ namespace ObneRex
                                         PaletteSetStyles.ShowTabForSingle;
 
                 //--- Paletten groesse anpassen (neugezeichnet) ---
-                ps.SizeChanged += (e, s) =>
+                ps.SizeChanged += (s, e) =>
                 {
                     // Both flow panels follow the palette size, so Image_Size sees the new panel
                     // dimensions.
@@ -178,7 +178,7 @@ namespace ObneRex
                     DZP_usr.FlowLayoutPanel.Width = ps.Size.Width;
                 };
                 //--- Palette verschoben
-                ps.PaletteSetTitleBarLocationChange += (e, s) =>
+                ps.PaletteSetTitleBarLocationChange += (s, e) =>
                 {
                     // Docking or moving the palette changes the panel shape, so the pictures are
                     // rebuilt with new sizes.
@@ -195,12 +195,12 @@ namespace ObneRex
                 DZP_usr.AccessibleName = "Zoom-Auswahl";// um in den Eintraegen zu wissen, ob PROPERTY oder REFERENZ gewaehlt wurde
 
                 //+++ Aktives Palett-Panel auswaehlen
-                DZP_all.FlowLayoutPanel.MouseEnter += (e, s) =>
+                DZP_all.FlowLayoutPanel.MouseEnter += (s, e) =>
                 {
                     Panel_Aktiv = DZP_all.AccessibleName;
                 };
 
-                DZP_usr.FlowLayoutPanel.MouseEnter += (e, s) =>
+                DZP_usr.FlowLayoutPanel.MouseEnter += (s, e) =>
                 {
                     Panel_Aktiv = DZP_usr.AccessibleName;
                 };
@@ -213,12 +213,12 @@ namespace ObneRex
                 {
                     //---  Kontextmenü PROPERTY oder REFERENZ
                     //+++ gleiche Eventfunktione mehrmals verwenden geht nicht; daher lokale variable machen und diese verwenden! +++
-                    DZP.MP_UserZoomListe.Click += (e, s) =>
+                    DZP.MP_UserZoomListe.Click += (s, e) =>
                     {
                         Show_UserListe();
                     };
                     DZP.MP_Zoom_Add.Click += Zoom_Add;
-                    DZP.MP_Zoom_Manager.Click += (e, s) =>
+                    DZP.MP_Zoom_Manager.Click += (s, e) =>
                     {
                         Application.DocumentManager.MdiActiveDocument //Zoommanager starten
                         .SendStringToExecute("_View ", false, false, false);
@@ -231,12 +231,12 @@ namespace ObneRex
                     DZP.MPB_ZoomNamEdit.Click += Show_ZoomNameDialog;
                     DZP.MPB_Export.Click += Z_Export_Dialog;
                     //--- Kontextmenü Panel
-                    DZP.MPB_Zoom_Manager.Click += (e, s) =>
+                    DZP.MPB_Zoom_Manager.Click += (s, e) =>
                     {
                         Application.DocumentManager.MdiActiveDocument //Zoommanager starten
                               .SendStringToExecute("_View ", false, false, false);
                     };
-                    DZP.MPB_UserZoomListe.Click += (e, s) =>
+                    DZP.MPB_UserZoomListe.Click += (s, e) =>
                     {
                         Show_UserListe();
                     };
@@ -247,21 +247,21 @@ namespace ObneRex
                     DZP = DZP_usr;  //2. Durchgang
                 }
                 //--- Label H E I L O TIP - auf Panel Gesamt und Ausschnitt
-                DZP_all.MP_Zoompanelwahl.Click += (e, s) =>
+                DZP_all.MP_Zoompanelwahl.Click += (s, e) =>
                 {
                    // Tab indexes follow the order of ps.Add: 0 is Zoom-Gesamt and 1 is
                    // Zoom-Auswahl.
                    ps.Activate(1);
                 };
-                DZP_usr.MP_Zoompanelwahl.Click += (e, s) =>
+                DZP_usr.MP_Zoompanelwahl.Click += (s, e) =>
                 {
                     ps.Activate(0);
                 };
-                DZP_all.MPB_Zoompanelwahl.Click += (e, s) =>
+                DZP_all.MPB_Zoompanelwahl.Click += (s, e) =>
                 {
                     ps.Activate(1);
                 };
-                DZP_usr.MPB_Zoompanelwahl.Click += (e, s) =>
+                DZP_usr.MPB_Zoompanelwahl.Click += (s, e) =>
                 {
                     ps.Activate(0);
                 };
@@ -287,7 +287,7 @@ namespace ObneRex
                 }
 
                 //--- letze Zeichnung gecloset, dann Info bzw. Panel leeren
-                Application.DocumentManager.DocumentDestroyed += (object e, DocumentDestroyedEventArgs ax) =>
+                Application.DocumentManager.DocumentDestroyed += (object sender, DocumentDestroyedEventArgs e) =>
                 {
                     //--- Zaehler Zeichnungen
                     Documents_Open--;
@@ -356,7 +356,7 @@ namespace ObneRex
                             Bildfeld.Padding = new Padding(2);
                             Bildfeld.ContextMenuStrip = DZP_all.Menue_PicBox;
                             Bildfeld.DoubleClick += Z_DoubleClick;//Zoomausführung
-                            Bildfeld.MouseEnter += (e, s) =>
+                            Bildfeld.MouseEnter += (s, e) =>
                             {
                                 Panel_Aktiv = DZP_all.AccessibleName;
                             };
@@ -385,7 +385,7 @@ namespace ObneRex
                         String ToolTip_Text = "Es ist noch kein Zoom in der\n" + "Zeichnung abgespeichert!";
                         PictureBox Bildfeld_NoZoom = ZoomImage("NoZoom");
                         Bildfeld_NoZoom.Image = Properties.Resources.NoZoom;
-                        Bildfeld_NoZoom.DoubleClick += (e, s) =>
+                        Bildfeld_NoZoom.DoubleClick += (s, e) =>
                             System.Windows.Forms.MessageBox.Show(ToolTip_Text + "\nRechte Maustaste öffnet Kontextmenü!", "Info:");
                         DZP_all.toolTip1.SetToolTip(Bildfeld_NoZoom, ToolTip_Text);
                         // The panel tooltip is set only while the placeholder is shown and is
@@ -413,7 +413,7 @@ namespace ObneRex
                     // right-click even on an empty panel.
                     Bildfeld_NoZoom.ContextMenuStrip = DZP_usr.Menue_Panel;
                     Bildfeld_NoZoom.Image = Properties.Resources.NoZoom1;
-                    Bildfeld_NoZoom.DoubleClick += (e, s) =>
+                    Bildfeld_NoZoom.DoubleClick += (s, e) =>
                         System.Windows.Forms.MessageBox.Show(ToolTip_Text + "\nRechte Maustaste öffnet Kontextmenü!", "Info:");
                     DZP_usr.toolTip1.SetToolTip(Bildfeld_NoZoom, ToolTip_Text);
                     DZP_usr.ContextMenuStrip = DZP_usr.Menue_Panel;
@@ -455,7 +455,7 @@ namespace ObneRex
                     Pic_usr.Padding = new Padding(2);
                     Pic_usr.ContextMenuStrip = DZP_usr.Menue_PicBox;
                     Pic_usr.DoubleClick += Z_DoubleClick;//VT zuruecksetzen
-                    Pic_usr.MouseEnter += (e, s) =>
+                    Pic_usr.MouseEnter += (s, e) =>
                     {
                         Panel_Aktiv = DZP_usr.AccessibleName;
                     };
