@@ -98,7 +98,7 @@ namespace ObneRex
             }
             else
             {
-                ZoomExportDialog.Hide(); ;
+                ZoomExportDialog.Hide();
             }
         }
         
@@ -143,7 +143,7 @@ namespace ObneRex
             }
             else
             {
-                ZoomNameDialog.Hide(); ;
+                ZoomNameDialog.Hide();
             }
         }
 
@@ -509,7 +509,7 @@ namespace ObneRex
         {
             int i = 0;
             string Target = null;
-            String Zoom_Name = VTRec_Name_Puffer.ToString();
+            String Zoom_Name = VTRec_Name_Puffer;
             //--- auswaehlen aus der Listbox gewaehlt
             foreach (string item in ZoomExportDialog.Z_EXP_Listbox.Items)
             {
@@ -568,12 +568,11 @@ namespace ObneRex
                                     try
                                     {
                                         //--- kopiere inhalt des geholten Zooms in den Zielzoom
-                                        ViewTableRecord vtr_Z_Target = new ViewTableRecord();
                                         // The new record starts from the target's current view to
                                         // get a valid record, is added under the source's name,
                                         // and then takes the source's view settings through
                                         // Viewswitch.
-                                        vtr_Z_Target = doc_target.Editor.GetCurrentView();
+                                        ViewTableRecord vtr_Z_Target = doc_target.Editor.GetCurrentView();
                                         vtr_Z_Target.Name = Zoom_Name;
                                         ViewTable_target.Add(vtr_Z_Target);
                                         tr_target.AddNewlyCreatedDBObject(vtr_Z_Target, true);
@@ -899,13 +898,11 @@ namespace ObneRex
             // restarts at 0.
             RemoveXRecord(dictName, xrecordName); //immer erst XRecord-Zoomliste loeschen
 
-            Xrecord XRecord = new Xrecord();
             foreach (String v in Inhaltsliste)//Zoomliste als ResultBuffer Zoomname-Anhaengen
             {
                 // Each checked view name is stored as a single text value (group code 1) in its
                 // own Xrecord. ReadXRecords reads back only the first value of each record.
-                XRecord.Data = new ResultBuffer(new TypedValue(1, v));
-                AddXRecord(dictName, xrecordName, XRecord.Data);
+                AddXRecord(dictName, xrecordName, new ResultBuffer(new TypedValue(1, v)));
             }
             Inhaltsliste.Clear();
         }//private
@@ -922,7 +919,7 @@ namespace ObneRex
             // which runs outside a command.
             DocumentLock docloc = Application.DocumentManager.MdiActiveDocument.LockDocument();
 			
-			DBDictionary NamedOb_Dict = new DBDictionary();
+			DBDictionary NamedOb_Dict;
 			DBDictionary Dict = new DBDictionary();
 			Xrecord xrec = new Xrecord();
 			int a = 0;
@@ -1109,8 +1106,7 @@ namespace ObneRex
                                 i++;
                             }
                             //--- anlegen des Zoomtabs ---
-                            ViewTableRecord viewTableRecord1 = new ViewTableRecord();
-                            viewTableRecord1 = doc.Editor.GetCurrentView();
+                            ViewTableRecord viewTableRecord1 = doc.Editor.GetCurrentView();
                             //--- hinzufuegen ---
                             viewTableRecord1.Name = Zoom_Name;
                             viewTable2.Add(viewTableRecord1);
@@ -1232,8 +1228,7 @@ namespace ObneRex
                                 {
                                     ViewTableRecord vtr1 = (ViewTableRecord)tr.GetObject(viewTable[Zoom_Name], OpenMode.ForWrite);
                                     //--- Ansichtsparameter lesen   
-                                    ViewTableRecord vtr2 = new ViewTableRecord();
-                                    vtr2 = doc.Editor.GetCurrentView();
+                                    ViewTableRecord vtr2 = doc.Editor.GetCurrentView();
                                     // The current screen view overwrites the settings of the
                                     // existing record while its name stays the same.
                                     Viewswitch(vtr1, vtr2);
@@ -1275,7 +1270,6 @@ namespace ObneRex
             if (Application.DocumentManager.Count > 0)//Test - offene Zeichnung vorhanden?
             {
                 String Zoom_Name = ZoomNameDialog.ZNE_TextEditBox.Text;
-                String Alternativ = Zoom_Name_Alt;
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;
                 using (DocumentLock docloc = doc.LockDocument())
@@ -1299,7 +1293,7 @@ namespace ObneRex
                         //neuer Name noch nicht vorhanden
                         {
                             Transaction tr1 = tr.TransactionManager.StartTransaction();
-                            ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Alternativ], OpenMode.ForWrite);
+                            ViewTableRecord viewTableRecord1 = (ViewTableRecord)tr1.GetObject(viewTable[Zoom_Name_Alt], OpenMode.ForWrite);
                             try
                             {
                                 viewTableRecord1.Name = Zoom_Name;
@@ -1440,7 +1434,7 @@ namespace ObneRex
         private static void Doc_change(object sender, DocumentCollectionEventArgs e)
         {
             // Only the document that actually became active triggers a rebuild.
-            if (e.Document.IsActive == true)
+            if (e.Document.IsActive)
             {
                 Dock_Zoom_Init(); //--- Panel wenn Zeichnungswechsel erneuern
             }
