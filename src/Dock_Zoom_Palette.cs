@@ -902,7 +902,7 @@ namespace ObneRex
             {
                 // Each checked view name is stored as a single text value (group code 1) in its
                 // own Xrecord. ReadXRecords reads back only the first value of each record.
-                AddXRecord(dictName, xrecordName, new ResultBuffer(new TypedValue(1, v)));
+                AddXRecord(dictName, xrecordName, new ResultBuffer(new TypedValue((int)DxfCode.Text, v)));
             }
             Inhaltsliste.Clear();
         }//private

@@ -238,6 +238,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public TypedValue[] AsArray() => (TypedValue[])values.Clone();
     }
 
+    public enum DxfCode
+    {
+        Text = 1,
+    }
+
     public struct TypedValue
     {
         public TypedValue(int typeCode, object value) => Value = value;
