@@ -10,14 +10,14 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace ObneRex.Tests
 {
-    //--- one test a job of shared/JOBS.md, then the mistakes the code checks
+    //--- one test a job, then the mistakes the code checks
     public class JobTests
     {
         private const string NurModell = "Zoom ist nur im \nModellbereich möglich!";
         private const string SpeichernNurModell = "Zoomspeichern ist nur im Modellbereich möglich!\nBitte in einen Modellbereich wechseln!";
 
         [Fact]
-        public void Job01_DockZoom_shows_the_views_as_thumbnails_and_hides_them_again()
+        public void DockZoom_shows_the_views_as_thumbnails_and_hides_them_again()
         {
             Assert.Empty(Do(() =>
             {
@@ -34,7 +34,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job02_add_saves_the_current_view_with_a_thumbnail()
+        public void Add_saves_the_current_view_with_a_thumbnail()
         {
             Document doc = null;
             Assert.Empty(Do(() =>
@@ -56,7 +56,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job03_activate_and_double_click_make_the_view_current()
+        public void Activate_and_double_click_make_the_view_current()
         {
             Assert.Empty(Do(() =>
             {
@@ -71,7 +71,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job04_overwrite_gives_the_view_the_current_settings()
+        public void Overwrite_gives_the_view_the_current_settings()
         {
             Assert.Empty(Do(() =>
             {
@@ -86,7 +86,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job05_erase_drops_the_view_from_drawing_palette_and_choice()
+        public void Erase_drops_the_view_from_drawing_palette_and_choice()
         {
             Assert.Empty(Do(() =>
             {
@@ -108,7 +108,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job06_rename_through_the_dialog()
+        public void Rename_through_the_dialog()
         {
             Document doc = null;
             ZNE_Dialog dialog = null;
@@ -143,7 +143,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job07_export_copies_the_view_into_the_other_drawing()
+        public void Export_copies_the_view_into_the_other_drawing()
         {
             Document target = null;
             Zoom_Export dialog = null;
@@ -201,7 +201,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job08_the_user_list_stores_the_choice_in_the_drawing()
+        public void The_user_list_stores_the_choice_in_the_drawing()
         {
             Assert.Empty(Do(() =>
             {
@@ -228,7 +228,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job09_the_view_manager_rebuilds_the_palette_when_it_ends()
+        public void The_view_manager_rebuilds_the_palette_when_it_ends()
         {
             Assert.Empty(Do(() =>
             {
@@ -241,7 +241,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job10_Zoompanelwahl_switches_the_tab()
+        public void Zoompanelwahl_switches_the_tab()
         {
             Assert.Empty(Do(() =>
             {
@@ -256,7 +256,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job11_the_palette_follows_the_drawings()
+        public void The_palette_follows_the_drawings()
         {
             Assert.Empty(Do(() =>
             {
@@ -285,7 +285,7 @@ namespace ObneRex.Tests
         }
 
         [Fact]
-        public void Job12_the_thumbnails_fit_the_palette()
+        public void The_thumbnails_fit_the_palette()
         {
             Assert.Empty(Do(() =>
             {
